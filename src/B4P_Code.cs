@@ -195,6 +195,8 @@ namespace Dbasic
 					if (Environment.OSVersion.Platform != PlatformID.WinCE)
 						cPPC = "false";
 				}
+				else if(b4pdir.StartsWith("file:"))
+					b4pdir = b4pdir.Remove(0,5);
 			
 				initialize();
 				_globals();
@@ -298,9 +300,9 @@ namespace Dbasic
 		{
 			try{
 				if(_backlight.Checked.ToString(cul).ToLower(cul) == "True".ToLower(cul) ){{
-						_hw.BackLightNormal();
-					} } else {{
 						_hw.BackLightOn();
+					} } else {{
+						_hw.BackLightNormal();
 					}
 					}
 				return "";
