@@ -95,7 +95,6 @@ namespace Dbasic.EnhancedControls
 		public CEnhancedTextBox(b4p b4p)
 		{
 			this.b4p = b4p;
-			AutoSize = false;
 		}
 
 		public bool multiline
