@@ -27,8 +27,9 @@ namespace Dbasic
 		{
 			foreach(string eventName in eventNames)
 			{
-				if(b4p.htSubs.Contains(name + "_" + eventName.ToLower(b4p.cul)))
-					AddRunTimeEvent(obj, name, eventName, name + "_" + eventName.ToLower(b4p.cul));
+				string subName = name + "_" + eventName.ToLower(b4p.cul);
+				if(b4p.htSubs.Contains(subName))
+					AddRunTimeEvent(obj, name, eventName, subName);
 			}
 		}
 
@@ -39,7 +40,7 @@ namespace Dbasic
 			{
 				((b4p.del0)b4p.htSubs[subName])();
 			};
-			ei.AddEventHandler(obj, Delegate.CreateDelegate(ei.EventHandlerType, handler.Target, handler.Method));
+			ei.AddEventHandler(obj, handler);
 		}
 
 		public void MetapelEruim(object sender, EventArgs e)

@@ -57,7 +57,7 @@ namespace Dbasic.EnhancedControls
 
 		public void AddEvents()
 		{
-			b4p.CEnhancedObject.AddEvents(this, name, "KeyPress", "MouseDown", "MouseMove", "MouseUp", "Paint");
+			// Its Basic4ppc events (Show, Close, keys and mouse) have no subs in this program.
 		}
 
 		public void AddRunTimeEvent(string eventName, string subName)
@@ -78,7 +78,7 @@ namespace Dbasic.EnhancedControls
 
 		public void AddEvents()
 		{
-			b4p.CEnhancedObject.AddEvents(this, name, "MouseDown", "MouseMove", "MouseUp", "Paint");
+			// Its Basic4ppc events (mouse) have no subs in this program.
 		}
 
 		public void AddRunTimeEvent(string eventName, string subName)
@@ -105,7 +105,7 @@ namespace Dbasic.EnhancedControls
 
 		public void AddEvents()
 		{
-			b4p.CEnhancedObject.AddEvents(this, name, "KeyPress", "GotFocus", "LostFocus");
+			b4p.CEnhancedObject.AddEvents(this, name, "GotFocus", "LostFocus");
 		}
 
 		public void AddRunTimeEvent(string eventName, string subName)
