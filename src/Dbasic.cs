@@ -86,7 +86,7 @@ namespace Dbasic
 
 		public string ControlType(string name)
 		{
-			return b4p.htControls["_" + name.ToLower(b4p.cul)].GetType().Name.Replace("CEnhanced", "");
+			return b4p.CEnhancedObject.GetControlStringOrRef(name).GetType().Name.Replace("CEnhanced", "");
 		}
 	}
 
