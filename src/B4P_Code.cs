@@ -391,17 +391,12 @@ namespace Dbasic
 
 		private string _app_start()
 		{
-			string var_clr = "";
-			string var_th = "";
 			string var_tr = "";
 			string var_w = "";
-			string var_scr = "";
 			string var_tmp = "";
 			string var_h = "";
 			string var_param = "";
 			string var_cntrl = "";
-			string var_l = "";
-			string var_t = "";
 			try{
 				htControls.Remove("_hw");
 				_hw = new Hardware();
