@@ -243,8 +243,7 @@ namespace Dbasic
 				var_and = _bit.OR((uint)(double)_emclose.lParam,4294901760).ToString(cul);
 				var_state = _bit.XOR((uint)((var_and == "")?0:double.Parse(var_and,cul)),4294901760).ToString(cul);
 				var_param = "150";
-				System.Drawing.Rectangle var_screen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
-				if((var_screen.Width).ToString(cul) == "480"){{
+				if((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width).ToString(cul) == "480"){{
 						var_param = "300";
 					}}
 				if(((var_state == "")?0:double.Parse(var_state,cul)) > ((var_param == "")?0:double.Parse(var_param,cul))){{
