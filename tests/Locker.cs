@@ -26,6 +26,8 @@ public class Locker : MarshalByRefObject, IDisposable
 		if(!keepSettings)
 			File.Delete(settings);
 		Console.SetOut(console);
+		// Away from the time, which unlocks the screen when the pointer rests on it.
+		Cursor.Position = Point.Empty;
 		thread = new Thread(() => new b4p(new string[0]));
 		thread.SetApartmentState(ApartmentState.STA);
 		thread.Start();

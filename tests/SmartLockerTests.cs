@@ -10,7 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobsTests
+public class SmartLockerTests
 {
 	static string Picture(Color color)
 	{
@@ -36,7 +36,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job01_StartShowsTheWindowAndWritesTheSettings()
+	public void StartShowsTheWindowAndWritesTheSettings()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -57,7 +57,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job02_LargeScreenDoublesTheControls()
+	public void LargeScreenDoublesTheControls()
 	{
 		Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -terminate -screen 0 480x640x24") { UseShellExecute = false, RedirectStandardOutput = true });
 		string display = Environment.GetEnvironmentVariable("DISPLAY");
@@ -84,7 +84,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job03_LockShowsThePictureWithDateAndTimeAndSwallowsKeys()
+	public void LockShowsThePictureWithDateAndTimeAndSwallowsKeys()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -105,7 +105,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job04_TickRefreshesLocksAgainAndKeepsAliveOnceTheMinutesHavePassed()
+	public void TickRefreshesLocksAgainAndKeepsAliveOnceTheMinutesHavePassed()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -123,7 +123,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job05_MovingAlongTheTimeUnlocksOnlyPastTheMark()
+	public void MovingAlongTheTimeUnlocksOnlyPastTheMark()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -142,7 +142,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job06_StopRestoresTheStartState()
+	public void StopRestoresTheStartState()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -159,7 +159,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job07_LockAndScreenOffRunsScrnOffThenLocksAndOnlyStopsWhenLocked()
+	public void LockAndScreenOffRunsScrnOffThenLocksAndOnlyStopsWhenLocked()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -174,7 +174,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job08_BacklightFollowsTheCheckBox()
+	public void BacklightFollowsTheCheckBox()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -188,7 +188,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job09_SettingsPanelComesToTheFront()
+	public void SettingsPanelComesToTheFront()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -200,7 +200,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job10_ChoosingThePictureShowsItAndCancelLeavesIt()
+	public void ChoosingThePictureShowsItAndCancelLeavesIt()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -214,7 +214,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job11_ApplyWritesTheSettingsThatTheNextLockAndStartUse()
+	public void ApplyWritesTheSettingsThatTheNextLockAndStartUse()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -238,7 +238,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job12_CancelReadsTheSettingsBack()
+	public void CancelReadsTheSettingsBack()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -252,7 +252,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job13_AboutOpensClosesAndOpensAgain()
+	public void AboutOpensClosesAndOpensAgain()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -269,7 +269,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job14_ExitClosesTheProgram()
+	public void ExitClosesTheProgram()
 	{
 		using(Locker locker = new Locker())
 		{
@@ -282,7 +282,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job15_WithMinutesKeepsAliveWithoutAWindow()
+	public void WithMinutesKeepsAliveWithoutAWindow()
 	{
 		ProcessStartInfo start = new ProcessStartInfo("mono", "SmartLocker.exe 0.005") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Locker.dir };
 		using(Process program = Process.Start(start))
@@ -295,7 +295,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job16_AnErrorAsksWhetherToContinue()
+	public void AnErrorAsksWhetherToContinue()
 	{
 		using(Locker locker = new Locker())
 		{
